@@ -11,6 +11,8 @@ namespace PatchInstaller.Patching.UI
         public RebootWindow()
         {
             InitializeComponent();
+            this.txtReboot.Text = "Your computer must be restarted to finish installing the patch.";
+            this.txtWarning.Text = "Save your work and close all other programs before you restart.";
         }
 
         /// <summary>
