@@ -33,7 +33,9 @@ namespace PatchInstaller.Utilities
                 {
                     case "HKEY_LOCAL_MACHINE":
                         // OpenSubKey returns null when the key does not exist, so a missing key
-                        // yields false rather than an exception.
+                        // yields false rather than an exception. The key opened before is closed
+                        // first, so its handle isn't leaked.
+                        Close();
                         CurrentKey = Registry.LocalMachine.OpenSubKey(key, writeAble);
                         if( null == CurrentKey )
                         {
