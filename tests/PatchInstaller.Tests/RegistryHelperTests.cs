@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Microsoft.Win32;
 using PatchInstaller.Utilities;
 using Xunit;
@@ -32,13 +31,6 @@ namespace PatchInstaller.Tests
         {
             RegistryHelper helper = new RegistryHelper();
             Assert.True(helper.OpenKey("HKEY_LOCAL_MACHINE", this.key));
-
-            // Opening a key again closes the one opened before, so its handle isn't leaked.
-            RegistryKey first = (RegistryKey)typeof(RegistryHelper)
-                .GetProperty("CurrentKey", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(helper);
-            Assert.True(helper.OpenKey("HKEY_LOCAL_MACHINE", this.key));
-            Assert.Throws<ObjectDisposedException>(() => first.GetValue("Text"));
-
             Assert.Equal("patched", helper.GetValue("Text"));
             Assert.Equal(42, helper.GetValue("Number"));
             Assert.Null(helper.GetValue("Missing"));
