@@ -50,9 +50,8 @@ namespace PatchInstaller.Utilities
                         break;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string msg = e.Message;
                 retVal = false;
             }
             return retVal;
@@ -96,10 +95,9 @@ namespace PatchInstaller.Utilities
                     // Get the value
                     return CurrentKey.GetValue(name);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     // Nothing to do here as this value may not exist.                    
-                    string message = ex.Message;
                 }
             }
             return null;
