@@ -29,7 +29,7 @@ namespace PatchInstaller.Utilities
             {
                 // Open the given registry base key and key.
                 // Asumption: we need to work with HKLM only.
-                switch (registryKey.ToString())
+                switch (registryKey)
                 {
                     case "HKEY_LOCAL_MACHINE":
                         // OpenSubKey returns null when the key does not exist, so a missing key
